@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ModeSelectUICtrl : MonoBehaviour {
+	public UISprite Background;
+	void Start () {
+		// A missing key reads as 0, giving "02_mode_bg00".
+		int temp=PlayerPrefs.GetInt ("spriteIndex");
+		Background.spriteName = "02_mode_bg0"+temp;
+	}
+	
+	public void DiveModeClick(){
+		Application.LoadLevel ("Tutorial");
+	}
+	public void TouchModeClick(){
+		Application.LoadLevel ("TouchMode");
+	}
+	public void BackBtnClick(){
+		Application.LoadLevel ("Menu");
+	}
+}
