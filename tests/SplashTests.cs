@@ -6,13 +6,10 @@ public class SplashTests
     [Fact]
     public void MenuLoadsOnTheThirtiethFrame()
     {
-        string loaded = null;
-        Host.BuildLevel = level => loaded = level;
-        Host.Load("PreMenu");
-        new GameObject("PreMenu").AddComponent<PreMenu>();
+        World.Load("PreMenu");
         World.Frames(29);
-        Assert.Equal("PreMenu", loaded);
+        Assert.Equal("PreMenu", Application.loadedLevelName);
         World.Frames(1);
-        Assert.Equal("Menu", loaded);
+        Assert.Equal("Menu", Application.loadedLevelName);
     }
 }
