@@ -171,6 +171,7 @@ public class MenuUIManager : MonoBehaviour {
 	}
 	public void BtnStopClick1(){
 		PlayerPrefs.SetInt ("Downloading", 0);
+		DownloadingCheck [0] = false;
 		ImgDownload [0].SetActive (true);
 		ImgDownloadStop [0].SetActive (false);
 		percent[0].alpha=0;
@@ -179,6 +180,7 @@ public class MenuUIManager : MonoBehaviour {
 	}
 	public void BtnStopClick2(){
 		PlayerPrefs.SetInt ("Downloading", 0);
+		DownloadingCheck [1] = false;
 		ImgDownload [1].SetActive (true);
 		ImgDownloadStop [1].SetActive (false);
 		percent[1].alpha=0;
@@ -187,6 +189,7 @@ public class MenuUIManager : MonoBehaviour {
 	}
 	public void BtnStopClick3(){
 		PlayerPrefs.SetInt ("Downloading", 0);
+		DownloadingCheck [2] = false;
 		ImgDownload [2].SetActive (true);
 		ImgDownloadStop [2].SetActive (false);
 		percent[2].alpha=0;
@@ -195,6 +198,7 @@ public class MenuUIManager : MonoBehaviour {
 	}
 	public void BtnStopClick4(){
 		PlayerPrefs.SetInt ("Downloading", 0);
+		DownloadingCheck [3] = false;
 		ImgDownload [3].SetActive (true);
 		ImgDownloadStop [3].SetActive (false);
 		percent[3].alpha=0;
