@@ -6,7 +6,7 @@ using Xunit;
 
 public class DownloadTests
 {
-    static readonly string Served = Directory.CreateTempSubdirectory().FullName;
+    static readonly string Served = World.Folder("served");
 
     static DownloadTests()
     {

@@ -13,12 +13,20 @@ static class World
 
     static World()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Application.persistentDataPath = Folder("data");
         Application.platform = RuntimePlatform.Android;
         Host.BuildLevel = Levels.Build;
         // DownloadManager keeps its first instance, started here at the default width.
         Host.Load("Menu");
         Host.Frame();
+    }
+
+    /// <summary>An empty folder beside the test build, made anew each run.</summary>
+    public static string Folder(string name)
+    {
+        string path = Path.Combine(System.AppContext.BaseDirectory, name);
+        if (Directory.Exists(path)) Directory.Delete(path, true);
+        return Directory.CreateDirectory(path).FullName;
     }
 
     public static void Load(string level) { Host.Load(level); }
