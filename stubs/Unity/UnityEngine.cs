@@ -37,7 +37,7 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public bool activeInHierarchy =>
+        internal bool activeInHierarchy =>
             !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) { activeSelf = value; }
