@@ -15,10 +15,10 @@ public class DownloadTests
         WebRequest.DefaultWebProxy = new WebProxy(cdn.Urls.First());
     }
 
-    /// <summary>A sparse file of size bytes with value written at offset at.</summary>
+    /// <summary>A new sparse file of size bytes with value written at offset at.</summary>
     static void Write(string path, long size, long at, byte value)
     {
-        using (var f = File.Open(path, FileMode.OpenOrCreate))
+        using (var f = File.Create(path))
         {
             f.SetLength(size);
             f.Position = at;
@@ -28,9 +28,9 @@ public class DownloadTests
 
     static MenuUIManager StartDownload(int slot, long missing, string click)
     {
-        Write(Served + "/media/" + (slot == 0 ? "waltzmv" : "onemorestep") + "1k.mp4", World.FullSize[slot], World.FullSize[slot] - missing, 0x33);
-        World.Video(slot, -1);
-        Write(World.VideoPath(slot), World.FullSize[slot] - missing, World.FullSize[slot] - missing - 1, 0xAA);
+        long partial = World.FullSize[slot] - missing;
+        Write(Served + "/media/" + World.Files[slot] + "1k.mp4", World.FullSize[slot], partial, 0x33);
+        Write(World.VideoPath(slot), partial, partial - 1, 0xAA);
         PlayerPrefs.SetInt("centerIndex", slot + 1);
         World.Load("Menu");
         World.Frames(1);

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class MediaPlayerCtrl : MonoBehaviour
 {
-    public const long Step = 1048576;
+    const long Step = 1048576;
     long duration, position;
     bool playing;
 
