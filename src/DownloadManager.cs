@@ -95,6 +95,8 @@ public class DownloadManager : MonoBehaviour
         req.AddRange((int)startPoint);
         outputFileStream.Seek(startPoint, SeekOrigin.Begin);
 
+        // The file is closed, and its last bytes written, when the request ends or throws.
+        using (outputFileStream)
         using (WebResponse response = req.GetResponse())
         {
             using (Stream responseStream = response.GetResponseStream())
@@ -139,7 +141,6 @@ public class DownloadManager : MonoBehaviour
                 GameObject.Find("MenuUI").SendMessage("DownloadDone", idx);
             }
         }
-        outputFileStream.Close();
         yield return null;      // 파일 다운로드 완료 후 1frame 양보 (원래 위치로 복귀)
     }
 

@@ -10,7 +10,7 @@ public class MoveScene : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Returns to the scene named in sceneName.
-		if (Input.GetKey (KeyCode.Escape)) { // 옵션에서 android backkey 눌렸을 때
+		if (Input.GetKeyDown (KeyCode.Escape)) { // 옵션에서 android backkey 눌렸을 때
 						Debug.Log ("escape");
 						Application.LoadLevelAsync (sceneName);
 				}

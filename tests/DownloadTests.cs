@@ -88,6 +88,21 @@ public class DownloadTests
     }
 
     [Fact]
+    public void AResumeAfterAFailedRequestCompletesThePartialFile()
+    {
+        string served = Served + "/media/" + World.Files[2] + "1k.mp4";
+        var menu = StartDownload(2, 100, "BtnStopClick3");
+        File.Move(served, served + ".later");
+        World.Send("MenuUI", "BtnClick3");
+        World.Frames(1);
+        World.Send("MenuUI", "BtnStopClick3");
+        File.Move(served + ".later", served);
+        World.Send("MenuUI", "BtnClick3");
+        FramesUntilColor(menu, 2);
+        Assert.Equal(World.FullSize[2], new FileInfo(World.VideoPath(2)).Length);
+    }
+
+    [Fact]
     public void MenuKeepsOnlyTheFirstDownloadManager()
     {
         World.Load("Menu");

@@ -155,6 +155,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return Host.touch.Value; }
         public static bool GetMouseButtonDown(int button) { return Host.mouse; }
         public static bool GetKey(KeyCode key) { return Host.keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return Host.keys.Contains(key); }
     }
 
     public static class Debug
