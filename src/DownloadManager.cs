@@ -105,7 +105,7 @@ public class DownloadManager : MonoBehaviour
 
                 do
                 {
-                    int bytesRead = responseStream.Read(buffer, 0, 1048576);
+                    int bytesRead = responseStream.Read(buffer, 0, buffer.Length);
                     outputFileStream.Write(buffer, 0, bytesRead);
 
                     yield return null;      // progress 계산을 위해 1frame 양보
