@@ -120,8 +120,8 @@ public class MenuUIManager : MonoBehaviour {
 			if(DownloadingCheck[i] && System.IO.File.Exists(targetPath[i])){
 							
 						    System.IO.FileInfo fInfo = new System.IO.FileInfo(targetPath[i]);
-							float curSize = (float)fInfo.Length;
-							float percentage = curSize / (float)resultSize[i,videoSize/2];
+							float curSize = fInfo.Length;
+							float percentage = curSize / resultSize[i,videoSize/2];
 							progressbar[i].alpha=1;
 							progressbar[i].value =percentage;
 							percent[i].alpha=1;

@@ -20,7 +20,7 @@ public class TouchModeUICtrl : MonoBehaviour {
 		// as an empty tap.
 		if(Input.touchCount > 0 ){ if (Input.GetTouch(0).phase == TouchPhase.Began) {btnClick=false;} }
 		if(Input.touchCount > 0 ){ if (Input.GetTouch(0).phase == TouchPhase.Ended && !btnClick ) { // empty click
-						Vector2 touchPos =  (Vector2)m_camera.ScreenToWorldPoint( Input.GetTouch(0).position );
+						Vector2 touchPos =  m_camera.ScreenToWorldPoint( Input.GetTouch(0).position );
 						Ray2D ray = new Ray2D(touchPos, Vector2.zero);
 						RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction);
 						// Touching no 2D collider sets the counter straight to 200, so the UI
