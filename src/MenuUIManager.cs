@@ -57,8 +57,7 @@ public class MenuUIManager : MonoBehaviour {
 		// Runs from 1 to 4 because the sprite names are 1-based. Array slots use i-1.
 		for(int i=1;i<5;i++){
 			// Integer division gives whole MB. For example, 435687990 becomes "435MB".
-			int temp=resultSize[i-1,videoSize/2]/1000000;
-			Volume[i-1].text=temp+"MB";
+			Volume[i-1].text=resultSize[i-1,videoSize/2]/1000000+"MB";
 			progressbar [i-1].alpha = 0;
 			percent [i-1].alpha = 0;
 			ColorSprite[i-1].GetComponent<UISprite>().spriteName = "01_list_thum0"+i+"_black";
@@ -234,10 +233,9 @@ public class MenuUIManager : MonoBehaviour {
 		if (idx == -1)
 						return;
 		print("download done " + idx);
-		int temp = idx + 1;
 		DownloadingCheck [idx] = false;
 		ImgDownloadStop [idx].SetActive (false);
-		ColorSprite[idx].GetComponent<UISprite>().spriteName = "01_list_thum0"+temp+"_color";
+		ColorSprite[idx].GetComponent<UISprite>().spriteName = "01_list_thum0"+(idx+1)+"_color";
 		progressbar[idx].alpha=0;
 		percent [idx].alpha = 0;
 	}

@@ -4,8 +4,7 @@ public class ModeSelectUICtrl : MonoBehaviour {
 	public UISprite Background;
 	void Start () {
 		// A missing key reads as 0, giving "02_mode_bg00".
-		int temp=PlayerPrefs.GetInt ("spriteIndex");
-		Background.spriteName = "02_mode_bg0"+temp;
+		Background.spriteName = "02_mode_bg0"+PlayerPrefs.GetInt ("spriteIndex");
 	}
 	
 	public void DiveModeClick(){
